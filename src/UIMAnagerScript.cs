@@ -117,8 +117,8 @@ public class UIMAnagerScript : MonoBehaviour {
 
 		// AdCount is static, so it survives scene reloads. A MobileCore ad shows on the 2nd game
 		// over and a Chartboost ad on the 4th, and then the cycle starts again. Without a network
-		// the count still rises, and it resets only when a game over lands on 4.
-		AdCount++;
+		// the count still rises, and it wraps after the 4th either way.
+		AdCount = AdCount % 4 + 1;
 
 		if (Application.internetReachability != NetworkReachability.NotReachable) {
 			if (AdCount == 2) {

@@ -86,4 +86,11 @@ public class GameTests {
 		Assert.Contains ("score2\n>", offline);
 		Assert.DoesNotContain ("Leaderboard", offline);
 	}
+
+	[Fact]
+	public void AdCycleGoesOnThroughOfflineGameOvers () {
+		var output = Run ("wait 4;" + Games (6) + "offline;" + Games (3) + "online;" + Games (5));
+		var ads = Regex.Matches (output, "(?m)^(MobileCore s|Chartboost s|score)").Select (match => match.Value[0]);
+		Assert.Equal ("CsMssCssMssssMssCssMs", string.Concat (ads));
+	}
 }
