@@ -54,12 +54,12 @@ public class GameTests {
 
 	[Fact]
 	public void PauseResumeAndReplay () {
-		var output = Run ("startGame;pauseGame;wait 0.5;wait 0.1;switchAnimationValue;resumeGame;wait 0.6;pauseGame;wait 1;replayGame;wait 29;wait 2");
+		var output = Run ("startGame;tap;pauseGame;wait 0.5;wait 0.1;switchAnimationValue;resumeGame;wait 0.6;pauseGame;wait 1;replayGame;wait 29;wait 2");
 		var screens = Screens (output);
-		Assert.Contains ("pause at 0 | time scale 1", screens[2]);
-		Assert.Contains ("pause at 0 | time scale 0", screens[3]);
-		Assert.Matches ("Instructions GamePlay.*animaitionOff.*at 3 . time scale 1", screens[6]);
-		Assert.Matches ("GamePlay instructionOn.*at 3 . time scale 1", screens[10]);
+		Assert.Contains ("pause at 0 | time scale 1", screens[3]);
+		Assert.Contains ("pause at 0 | time scale 0", screens[4]);
+		Assert.Matches ("Instructions GamePlay.*animaitionOff.*at 3 . time scale 1", screens[7]);
+		Assert.Matches ("GamePlay instructionOn.*at 3 . time scale 1", screens[11]);
 		Assert.Contains ("score0", output);
 	}
 
@@ -77,7 +77,7 @@ public class GameTests {
 	public void GameOverAndLeaderboard () {
 		var output = Run ("startGame;tap;tap;tap;wait 31;wait 3;LeaderBoard;escape;wait 1;startGame;tap;tap;tap;wait 31");
 		var screens = Screens (output);
-		Assert.Matches ("GameOver.*isHighScore.*your score 6 . average 2", screens[4]);
+		Assert.Matches ("Music GamePlay GameOver.*isHighScore.*your score 6 . average 2", screens[4]);
 		Assert.EndsWith ("your score 8 | average 2", screens[5]);
 		Assert.Equal (2, Regex.Matches (output, "score8\nScore is posted").Count);
 		Assert.Contains ("Leaderboard YOUR_LEADERBOARD_ID: 8", output);
