@@ -128,6 +128,7 @@ public class UIMAnagerScript : MonoBehaviour {
 				ChartboostSDK.Chartboost.showInterstitial (ChartboostSDK.CBLocation.Default);
 			}
 		}
+		CancelInvoke ("setTimeScaleZero");
 		MoonScript.instace.applyGameOverAction ();
 		GameManagerScript.instance.hideInstructions ();
 		fillDataGameOver ();
@@ -157,6 +158,7 @@ public class UIMAnagerScript : MonoBehaviour {
 		Time.timeScale = 0f;
 	}
 	public void resumeGame(){
+		CancelInvoke("setTimeScaleZero");
 		// Time has to be restored before the slide-out tween, or the tween will not advance.
 		Time.timeScale = 1f;
 		iTween.MoveAdd(Pause, new Vector3(0f, 3f, 0f), .5f);
@@ -211,6 +213,7 @@ public class UIMAnagerScript : MonoBehaviour {
 
 		
 	public void replayGame(){
+		CancelInvoke ("setTimeScaleZero");
 		iTween.MoveAdd (Pause, new Vector3 (0f, 3f, 0f), .5f);
 		GameManagerScript.instance.resetAllValues ();
 		MoonScript.instace.startGame ();

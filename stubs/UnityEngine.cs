@@ -27,7 +27,7 @@ public class GameObject : Object {
 		return component;
 	}
 	public void SendMessage (string method) {
-		foreach (var component in components.ToArray ()) component.Call (method);
+		foreach (var component in components) component.Call (method);
 	}
 }
 
@@ -39,9 +39,10 @@ public class Component : Object {
 }
 
 public class MonoBehaviour : Component {
-	public void Invoke (string method, float time) { Engine.Later (this, time, () => Call (method)); }
+	public void Invoke (string method, float time) { Engine.timers.Add ((Time.time + time, this, () => Call (method), method)); }
+	public void CancelInvoke (string method) { Engine.timers.RemoveAll (t => t.owner == this && t.method == method); }
 	public void StartCoroutine (IEnumerator routine) {
-		if (routine.MoveNext ()) Engine.Later (this, ((WaitForSeconds) routine.Current).seconds, () => StartCoroutine (routine));
+		if (routine.MoveNext ()) Engine.timers.Add ((Time.time + ((WaitForSeconds) routine.Current).seconds, this, () => StartCoroutine (routine), null));
 	}
 	public static void print (object message) { Debug.Log (message); }
 }
@@ -103,15 +104,13 @@ public static class Engine {
 	public static List<GameObject> scene = new ();
 	public static Action level;
 	internal static bool reload;
-	static List<(float due, MonoBehaviour owner, Action act)> timers = new ();
-
-	internal static void Later (MonoBehaviour owner, float seconds, Action act) { timers.Add ((Time.time + seconds, owner, act)); }
+	internal static List<(float due, MonoBehaviour owner, Action act, string method)> timers = new ();
 
 	public static void Frame () {
 		Time.deltaTime = Time.timeScale / Application.targetFrameRate;
 		Time.time += Time.deltaTime;
 		foreach (var o in scene.ToArray ())
-			foreach (var component in o.components.ToArray ())
+			foreach (var component in o.components)
 				if (o.activeSelf) {
 					if (!component.started) {
 						component.started = true;
@@ -119,7 +118,7 @@ public static class Engine {
 					}
 					component.Call ("Update");
 				}
-		while (timers.Where (t => t.due <= Time.time).OrderBy (t => t.due).FirstOrDefault () is { act: not null } timer) {
+		while (timers.Find (t => t.due <= Time.time) is { act: not null } timer) {
 			timers.Remove (timer);
 			timer.act ();
 		}
