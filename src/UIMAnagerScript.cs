@@ -39,7 +39,7 @@ public class UIMAnagerScript : MonoBehaviour {
 
 	void Start () {
 		if (mMobilecoreAndroid == null) {
-			mMobilecoreAndroid = new UnityAndroid.MobilecoreAndroid ("YOUR_MOBILECORE_DEV_HASH", 1, base.gameObject, new string[] { "ALL_UNITS" });
+			mMobilecoreAndroid = new UnityAndroid.MobilecoreAndroid ("YOUR_MOBILECORE_DEV_HASH", 1, gameObject, new string[] { "ALL_UNITS" });
 		}	
 		// InstanceUI counts how many times Awake has run for this script, and the opening ad is
 		// shown only while it is below 2. The decrement before the scene reload below keeps that
@@ -309,5 +309,5 @@ public class UIMAnagerScript : MonoBehaviour {
 	}
 
 
-	public UnityEngine.GameObject tracksetterPrefeb;
+	public GameObject tracksetterPrefeb;
 }
