@@ -19,7 +19,7 @@ public class GameManagerScript : MonoBehaviour {
 			DataManagerScript.instance.setInitialInstructionShown ();
 		}
 		resetAllValues ();
-		MoonScript.instace.startGame ();
+		MoonScript.instance.startGame ();
 	}
 
 	public void hideInstructions () { instructions.SetActive (false); }

@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class MoonScript : MonoBehaviour {
 
-	public static MoonScript instace;
+	public static MoonScript instance;
 	public GameObject singingAnimation;
 	public float songLength = 30f;
 	private bool singing;
 	private float startTime;
 
 	void Awake () {
-		instace = this;
+		instance = this;
 	}
 
 	void Update () {

@@ -129,7 +129,7 @@ public class UIMAnagerScript : MonoBehaviour {
 			}
 		}
 		CancelInvoke ("setTimeScaleZero");
-		MoonScript.instace.applyGameOverAction ();
+		MoonScript.instance.applyGameOverAction ();
 		GameManagerScript.instance.hideInstructions ();
 		fillDataGameOver ();
 		ScoreManagerScript.instance.disableScoreMultiplier ();
@@ -162,7 +162,7 @@ public class UIMAnagerScript : MonoBehaviour {
 		// Time has to be restored before the slide-out tween, or the tween will not advance.
 		Time.timeScale = 1f;
 		iTween.MoveAdd(Pause, new Vector3(0f, 3f, 0f), .5f);
-		MoonScript.instace.checkForAnimationChangeOnResume ();
+		MoonScript.instance.checkForAnimationChangeOnResume ();
 	}
 
 	//setting sprites
@@ -216,7 +216,7 @@ public class UIMAnagerScript : MonoBehaviour {
 		CancelInvoke ("setTimeScaleZero");
 		iTween.MoveAdd (Pause, new Vector3 (0f, 3f, 0f), .5f);
 		GameManagerScript.instance.resetAllValues ();
-		MoonScript.instace.startGame ();
+		MoonScript.instance.startGame ();
 		Time.timeScale = 1f;
 	}
 	public void activateInstruction(){
