@@ -11,7 +11,7 @@ public class DataManagerScript : MonoBehaviour {
 	bool getValue (string key, int unset) { return PlayerPrefs.GetInt (key, unset) == 1; }
 	void setValue (string key, bool value) { PlayerPrefs.SetInt (key, value ? 1 : 0); }
 
-	public bool isInitialInstructionSHown () { return getValue ("instruction", 0); }
+	public bool isInitialInstructionShown () { return getValue ("instruction", 0); }
 	public void setInitialInstructionShown () { setValue ("instruction", true); }
 	public void resetAllInstructionData () { setValue ("instruction", false); }
 

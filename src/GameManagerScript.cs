@@ -11,10 +11,10 @@ public class GameManagerScript : MonoBehaviour {
 		instance = this;
 	}
 
-	public void intialLizeGame () {
+	public void initializeGame () {
 		UIMAnagerScript.instance.MainMenu.SetActive (false);
 		UIMAnagerScript.instance.GamePlay.SetActive (true);
-		if (!DataManagerScript.instance.isInitialInstructionSHown ()) {
+		if (!DataManagerScript.instance.isInitialInstructionShown ()) {
 			instructions.SetActive (true);
 			DataManagerScript.instance.setInitialInstructionShown ();
 		}

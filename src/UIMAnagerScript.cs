@@ -104,14 +104,14 @@ public class UIMAnagerScript : MonoBehaviour {
 		}
 		currentObject = MainMenu;
 		currentObject.SetActive(true);
-		if(DataManagerScript.instance.isInitialInstructionSHown()){
+		if(DataManagerScript.instance.isInitialInstructionShown()){
 			instructionOnSprite.SetActive(false);
 			instructionOffSprite.SetActive(true);
 		}
 	}
 	public void startGame(){
 		SoundManagerScript.instance.playGamePlayMusic();
-		GameManagerScript.instance.intialLizeGame ();
+		GameManagerScript.instance.initializeGame ();
 	}
 	public void gameOver(){
 
